@@ -1,0 +1,9 @@
+public static class Message
+{
+    public enum MessageType
+    {
+        Success,
+        Error,
+        Information
+    }
+}
