@@ -4,3 +4,9 @@ CREATE TABLE IF NOT EXISTS MenuMaster (
     MenuName varchar(100) NOT NULL
 );
 INSERT INTO MenuMaster (ModuleName, MenuName) VALUES ('FMS MANAGEMENT', 'FMS Management') ON CONFLICT DO NOTHING;
+
+CREATE TABLE IF NOT EXISTS StateMaster (StateId int PRIMARY KEY, StateName text, UpdatedBy int);
+CREATE TABLE IF NOT EXISTS CityMaster (CityId int PRIMARY KEY, CityName text, StateId int, UpdatedBy int);
+CREATE TABLE IF NOT EXISTS OfficeMaster (BranchId int PRIMARY KEY, BranchName text, CityName text, UpdatedBy int);
+CREATE TABLE IF NOT EXISTS VendorMaster (VendorId int PRIMARY KEY, VendorName text, CityName text, UpdatedBy int);
+CREATE TABLE IF NOT EXISTS ItemMaster (ItemId int PRIMARY KEY, ItemName text, UpdatedBy int);

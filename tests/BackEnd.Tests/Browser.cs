@@ -50,6 +50,19 @@ public sealed class Browser : IDisposable
         return match.Success ? WebUtility.HtmlDecode(Regex.Replace(match.Groups[2].Value, "<[^>]*>", "")).Trim() : "";
     }
 
+    /// <summary>The cells of each row of the table with this id, header first.</summary>
+    public List<string[]> Rows(string id)
+    {
+        var table = Regex.Match(Html, $"<table[^>]* id=\"{id}\".*?</table>", RegexOptions.Singleline).Value;
+        return Regex.Matches(table, "<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline)
+            .Select(row => Regex.Matches(row.Groups[1].Value, "<t[hd][^>]*>(.*?)</t[hd]>", RegexOptions.Singleline)
+                .Select(cell => WebUtility.HtmlDecode(cell.Groups[1].Value).Trim()).ToArray())
+            .ToList();
+    }
+
+    /// <summary>The value of the input with this id.</summary>
+    public string Value(string id) => Attribute(Regex.Match(Html, $"<input [^>]*id=\"{id}\"[^>]*>").Value, "value");
+
     public bool Shows(string id) => Html.Contains($"id=\"{id}\"");
 
     async Task Read(HttpResponseMessage response)
