@@ -1,3 +1,4 @@
+using CeaseFireLibrary;
 using MiviVik;
 
 /// <summary>
@@ -39,6 +40,28 @@ public static class TransactionManager
         Save("INSERT INTO ItemMaster (ItemId, ItemName, UpdatedBy) VALUES (@p0, @p1, @p2) " +
              "ON CONFLICT (ItemId) DO UPDATE SET ItemName = @p1, UpdatedBy = @p2",
              item.ItemId, item.ItemName, employeeId);
+    }
+
+    /// <summary>
+    /// Marks every stored reimbursement head inactive; the heads saved next become active again.
+    /// </summary>
+    public static void ReimbursentHeadDeactive()
+    {
+        Save("UPDATE ReimbursentHead SET IsActive = false");
+    }
+
+    public static void SaveReimbursentMaster(ReimbursentHead head, int employeeId)
+    {
+        Save("INSERT INTO ReimbursentHead (HeadId, HeadName, IsActive, UpdatedBy) VALUES (@p0, @p1, true, @p2) " +
+             "ON CONFLICT (HeadId) DO UPDATE SET HeadName = @p1, IsActive = true, UpdatedBy = @p2",
+             head.HeadId, head.HeadName, employeeId);
+    }
+
+    public static void SaveEmployeeWiseReimbursentHead(EmployeeWiseReimbursentHead head, int employeeId)
+    {
+        Save("INSERT INTO EmployeeWiseReimbursentHead (Id, EmployeeCode, HeadId, Amount, UpdatedBy) VALUES (@p0, @p1, @p2, @p3, @p4) " +
+             "ON CONFLICT (Id) DO UPDATE SET EmployeeCode = @p1, HeadId = @p2, Amount = @p3, UpdatedBy = @p4",
+             head.Id, head.EmployeeCode, head.HeadId, head.Amount, employeeId);
     }
 
     static void Save(string sql, params object[] values)

@@ -10,3 +10,6 @@ CREATE TABLE IF NOT EXISTS CityMaster (CityId int PRIMARY KEY, CityName text, St
 CREATE TABLE IF NOT EXISTS OfficeMaster (BranchId int PRIMARY KEY, BranchName text, CityName text, UpdatedBy int);
 CREATE TABLE IF NOT EXISTS VendorMaster (VendorId int PRIMARY KEY, VendorName text, CityName text, UpdatedBy int);
 CREATE TABLE IF NOT EXISTS ItemMaster (ItemId int PRIMARY KEY, ItemName text, UpdatedBy int);
+
+CREATE TABLE IF NOT EXISTS ReimbursentHead (HeadId int PRIMARY KEY, HeadName text, IsActive boolean NOT NULL DEFAULT true, UpdatedBy int);
+CREATE TABLE IF NOT EXISTS EmployeeWiseReimbursentHead (Id int PRIMARY KEY, EmployeeCode text, HeadId int, Amount numeric(18, 2), UpdatedBy int);

@@ -1,29 +1,12 @@
 namespace BackEnd.Tests;
 
-public class APIUpdateTests
+public class APIUpdateTests : PageTests
 {
     static readonly string[] Tables = ["StateMaster", "CityMaster", "OfficeMaster", "VendorMaster", "ItemMaster"];
-    static readonly string[] SaveContainers = ["htmlSaveStateMaster", "htmlSaveCityMaster", "htmlBranchMasterSave", "htmlVendorMasterSave", "htmlItemMasterSave"];
 
-    /// <summary>Signing in ends on this page.</summary>
-    static async Task<Browser> SignedIn()
-    {
-        var browser = new Browser();
-        await browser.SignIn();
-        return browser;
-    }
-
-    [Fact]
-    public async Task SendsVisitorsWithoutSessionToLogInAndShowsHeaderAndCountdown()
-    {
-        using var browser = new Browser();
-        await browser.Open("APIUpdate.aspx");
-        Assert.Equal("/LogIn.aspx", browser.Address.AbsolutePath);
-        await browser.SignIn();
-        Assert.Equal("/APIUpdate.aspx", browser.Address.AbsolutePath);
-        Assert.Equal("FMS Management", browser.Text("lblheader"));
-        Assert.Equal("30", browser.Text("lblTime"));
-    }
+    protected override string Page => "APIUpdate.aspx";
+    protected override (string, string) Fetch => ("btnStateMaster", "StateMasterList");
+    protected override string[] SaveContainers => ["htmlSaveStateMaster", "htmlSaveCityMaster", "htmlBranchMasterSave", "htmlVendorMasterSave", "htmlItemMasterSave"];
 
     [Theory]
     [InlineData("btnStateMaster", "htmlSaveStateMaster", "StateName", "Gujarat|Maharashtra|Rajasthan")]
@@ -31,14 +14,8 @@ public class APIUpdateTests
     [InlineData("btnBranchMaster", "htmlBranchMasterSave", "BranchName,CityName", "Ahmedabad Office,Ahmedabad|Surat Office,Surat")]
     [InlineData("btnVendorMaster", "htmlVendorMasterSave", "VendorName,CityName", "Shree Traders,Ahmedabad|Deccan Supplies,Pune")]
     [InlineData("btnItemMaster", "htmlItemMasterSave", "ItemName", "Fire Extinguisher 4 kg|Smoke Detector|Hose Reel")]
-    public async Task FetchShowsTheListWithoutItsIdAndOnlyItsSaveButton(string fetch, string save, string header, string rows)
-    {
-        using var browser = await SignedIn();
-        await browser.Click(fetch);
-        var expected = new[] { header }.Concat(rows.Split('|')).Select(row => row.Split(','));
-        Assert.Equal(expected, browser.Rows("grdMasterView"));
-        Assert.Equal([save], SaveContainers.Where(browser.Shows));
-    }
+    public Task FetchShowsTheListWithoutItsIdAndOnlyItsSaveButton(string fetch, string save, string header, string rows) =>
+        AssertFetchShows(fetch, save, header, rows);
 
     [Theory]
     [InlineData("btnStateMaster", "btnSaveStateMaster", "StateMaster", "StateId", 32, 3)]
@@ -58,28 +35,12 @@ public class APIUpdateTests
     }
 
     [Fact]
-    public async Task TimerCountsDownAndAtZeroRestartsAndSavesAllFiveLists()
+    public async Task TimerAtZeroSavesAllFiveLists()
     {
         Db.Run(string.Concat(Tables.Select(table => $"DELETE FROM {table};")));
         using var browser = await SignedIn();
-        await browser.Post(("__EVENTTARGET", "tm"));
-        Assert.Equal("29", browser.Text("lblTime"));
-        await browser.Post(("txtTime", "1"));
-        await browser.Post(("__EVENTTARGET", "tm"));
-        Assert.Equal("30", browser.Text("lblTime"));
+        await RunDownTheTimer(browser);
         Assert.All(Tables, table => Assert.NotEqual(0, Db.Count(table, "UpdatedBy = 7")));
-    }
-
-    [Fact]
-    public async Task StopTimerTogglesTheTimerAndItsCaption()
-    {
-        using var browser = await SignedIn();
-        await browser.Click("btnStopTimer");
-        Assert.Equal("Start Timer", browser.Value("btnStopTimer"));
-        Assert.Contains("\"enabled\":false", browser.Html);
-        await browser.Click("btnStopTimer");
-        Assert.Equal("Stop Timer", browser.Value("btnStopTimer"));
-        Assert.Contains("\"enabled\":true", browser.Html);
     }
 
     [Fact]
@@ -87,43 +48,9 @@ public class APIUpdateTests
     {
         Db.Run("DELETE FROM OfficeMaster");
         using var browser = await SignedIn();
-        await browser.Post(("__EVENTTARGET", "tm"));
+        await Tick(browser);
         await browser.Click("btnRefresh");
         Assert.Equal("30", browser.Text("lblTime"));
         Assert.Equal(2, Db.Count("OfficeMaster", "UpdatedBy = 7"));
-    }
-
-    [Fact]
-    public async Task TimeBoxSetsTheCountdownAndTextBecomes30()
-    {
-        using var browser = await SignedIn();
-        await browser.Post(("txtTime", "45"));
-        Assert.Equal("45", browser.Text("lblTime"));
-        await browser.Post(("txtTime", "abc"));
-        Assert.Equal("30", browser.Text("lblTime"));
-        Assert.Equal("30", browser.Value("txtTime"));
-    }
-
-    [Fact]
-    public async Task CancelEmptiesTheGridAndHidesEverySaveButton()
-    {
-        using var browser = await SignedIn();
-        await browser.Click("btnStateMaster");
-        await browser.Click("btnCancel");
-        Assert.Empty(browser.Rows("grdMasterView"));
-        Assert.DoesNotContain(SaveContainers, browser.Shows);
-    }
-
-    [Fact]
-    public async Task ServiceErrorIsShownAndTheGridKept()
-    {
-        using var browser = await SignedIn();
-        await browser.Click("btnStateMaster");
-        using (new StubData(lists => lists.Remove("StateMasterList")))
-        {
-            await browser.Click("btnStateMaster");
-        }
-        Assert.Contains("404", browser.Text("MessageBox"));
-        Assert.Equal(4, browser.Rows("grdMasterView").Count);
     }
 }
