@@ -42,6 +42,20 @@ public static class TransactionManager
              item.ItemId, item.ItemName, employeeId);
     }
 
+    public static void SavePendingOrder(PendingOrder order, int employeeId)
+    {
+        Save("INSERT INTO PendingOrder (OrderId, OrderNo, CPSCode, CustomerName, UpdatedBy) VALUES (@p0, @p1, @p2, @p3, @p4) " +
+             "ON CONFLICT (OrderId) DO UPDATE SET OrderNo = @p1, CPSCode = @p2, CustomerName = @p3, UpdatedBy = @p4",
+             order.OrderId, order.OrderNo, order.CPSCode, order.CustomerName, employeeId);
+    }
+
+    public static void SaveCustomerAddress(CustomerAddress address, int employeeId)
+    {
+        Save("INSERT INTO CustomerAddress (AddressId, CPSCode, Address, CityName, UpdatedBy) VALUES (@p0, @p1, @p2, @p3, @p4) " +
+             "ON CONFLICT (AddressId) DO UPDATE SET CPSCode = @p1, Address = @p2, CityName = @p3, UpdatedBy = @p4",
+             address.AddressId, address.CPSCode, address.Address, address.CityName, employeeId);
+    }
+
     /// <summary>
     /// Marks every stored reimbursement head inactive; the heads saved next become active again.
     /// </summary>

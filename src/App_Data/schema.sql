@@ -13,3 +13,8 @@ CREATE TABLE IF NOT EXISTS ItemMaster (ItemId int PRIMARY KEY, ItemName text, Up
 
 CREATE TABLE IF NOT EXISTS ReimbursentHead (HeadId int PRIMARY KEY, HeadName text, IsActive boolean NOT NULL DEFAULT true, UpdatedBy int);
 CREATE TABLE IF NOT EXISTS EmployeeWiseReimbursentHead (Id int PRIMARY KEY, EmployeeCode text, HeadId int, Amount numeric(18, 2), UpdatedBy int);
+
+-- Filled by the company's other modules; the PMS page reads its CPS codes.
+CREATE TABLE IF NOT EXISTS PMSJobOrderMaster (JobOrderId serial PRIMARY KEY, CPSCode text NOT NULL);
+CREATE TABLE IF NOT EXISTS PendingOrder (OrderId int PRIMARY KEY, OrderNo text, CPSCode text, CustomerName text, UpdatedBy int);
+CREATE TABLE IF NOT EXISTS CustomerAddress (AddressId int PRIMARY KEY, CPSCode text, Address text, CityName text, UpdatedBy int);

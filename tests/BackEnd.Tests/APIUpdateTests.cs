@@ -44,13 +44,11 @@ public class APIUpdateTests : PageTests
     }
 
     [Fact]
-    public async Task RefreshRestartsTheCountdownAndSavesTheBranches()
+    public async Task RefreshSavesTheBranches()
     {
         Db.Run("DELETE FROM OfficeMaster");
         using var browser = await SignedIn();
-        await Tick(browser);
         await browser.Click("btnRefresh");
-        Assert.Equal("30", browser.Text("lblTime"));
         Assert.Equal(2, Db.Count("OfficeMaster", "UpdatedBy = 7"));
     }
 }

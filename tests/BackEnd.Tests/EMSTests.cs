@@ -57,13 +57,4 @@ public class EMSTests : PageTests
         Assert.Equal(2, Db.Count("ReimbursentHead", "UpdatedBy = 7"));
         Assert.Equal(2, Db.Count("EmployeeWiseReimbursentHead", "UpdatedBy = 7"));
     }
-
-    [Fact]
-    public async Task RefreshRestartsTheCountdown()
-    {
-        using var browser = await SignedIn();
-        await Tick(browser);
-        await browser.Click("btnRefresh");
-        Assert.Equal("30", browser.Text("lblTime"));
-    }
 }

@@ -2,7 +2,7 @@ namespace BackEnd.Tests;
 
 /// <summary>
 /// The jobs that every page's code file does alike, each run against that page: sign-in check,
-/// header and countdown, the timer, Stop Timer, the time box, Cancel and a service error.
+/// header and countdown, the timer, Stop Timer, Refresh, the time box, Cancel and a service error.
 /// </summary>
 public abstract class PageTests
 {
@@ -73,6 +73,15 @@ public abstract class PageTests
         await browser.Click("btnStopTimer");
         Assert.Equal("Stop Timer", browser.Value("btnStopTimer"));
         Assert.Contains("\"enabled\":true", browser.Html);
+    }
+
+    [Fact]
+    public async Task RefreshRestartsTheCountdown()
+    {
+        using var browser = await SignedIn();
+        await Tick(browser);
+        await browser.Click("btnRefresh");
+        Assert.Equal("30", browser.Text("lblTime"));
     }
 
     [Fact]
