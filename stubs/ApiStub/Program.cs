@@ -22,6 +22,7 @@ app.MapGet("/{**path}", (string path, HttpRequest request) =>
     var filters = request.Query.Where(q => q.Key != "tocken" && q.Value != "0").ToList();
     var records = lists[name]?.AsArray().Where(record => filters.All(filter => record!.AsObject()
         .Any(field => Key(field.Key) == Key(filter.Key) && field.Value?.ToString() == filter.Value)));
+    // Plain serializer options keep the names Status and Data as the services write them.
     return Results.Json(new { Status = true, Data = records }, new System.Text.Json.JsonSerializerOptions());
 });
 

@@ -9,6 +9,8 @@ public class LogInTests
         await browser.SignIn(company: "");
         Assert.EndsWith("/LogIn.aspx", browser.Address.AbsolutePath);
         Assert.Equal("Enter the company name.", browser.Text("MessageBox"));
+        await browser.Open("APIUpdate.aspx");
+        Assert.Equal("/LogIn.aspx", browser.Address.AbsolutePath);
     }
 
     [Fact]
