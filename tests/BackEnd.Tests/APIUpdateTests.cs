@@ -26,10 +26,7 @@ public class APIUpdateTests : PageTests
     public async Task SaveStoresTheListUnderTheEmployeeAndUpdatesRowsWithTheSameId(string fetch, string save, string table, string id, int storedId, int count)
     {
         Db.Run($"DELETE FROM {table}; INSERT INTO {table} ({id}, UpdatedBy) VALUES ({storedId}, 0)");
-        using var browser = await SignedIn();
-        await browser.Click(fetch);
-        await browser.Click(save);
-        Assert.Equal("SUCCESS", browser.Text("MessageBox"));
+        await FetchAndSave(fetch, save);
         Assert.Equal(count, Db.Count(table));
         Assert.Equal(count, Db.Count(table, "UpdatedBy = 7"));
     }

@@ -16,10 +16,7 @@ public class EMSTests : PageTests
     public async Task SavingHeadsDeactivatesTheStoredOnesAndSavesTheServiceHeadsActive()
     {
         Db.Run("DELETE FROM ReimbursentHead; INSERT INTO ReimbursentHead VALUES (1, 'Old travel', false, 0), (99, 'Canteen', true, 0)");
-        using var browser = await SignedIn();
-        await browser.Click("btnReimbursentMaster");
-        await browser.Click("btnSaveReimbursentMaster");
-        Assert.Equal("SUCCESS", browser.Text("MessageBox"));
+        await FetchAndSave("btnReimbursentMaster", "btnSaveReimbursentMaster");
         Assert.Equal(2, Db.Count("ReimbursentHead", "IsActive AND UpdatedBy = 7"));
         Assert.Equal(1, Db.Count("ReimbursentHead", "HeadId = 99 AND NOT IsActive"));
     }
@@ -28,11 +25,8 @@ public class EMSTests : PageTests
     public async Task AnAnswerWithNoDataDeactivatesNothing()
     {
         Db.Run("DELETE FROM ReimbursentHead; INSERT INTO ReimbursentHead VALUES (99, 'Canteen', true, 0)");
-        using var browser = await SignedIn();
         using var data = new StubData(lists => lists["REIMBURSEMENTHEAD"] = null);
-        await browser.Click("btnReimbursentMaster");
-        await browser.Click("btnSaveReimbursentMaster");
-        Assert.Equal("SUCCESS", browser.Text("MessageBox"));
+        await FetchAndSave("btnReimbursentMaster", "btnSaveReimbursentMaster");
         Assert.Equal(1, Db.Count("ReimbursentHead", "IsActive"));
     }
 
@@ -40,10 +34,7 @@ public class EMSTests : PageTests
     public async Task SavingEmployeeWiseHeadsStoresThemUnderTheEmployeeAndUpdatesRowsWithTheSameId()
     {
         Db.Run("DELETE FROM EmployeeWiseReimbursentHead; INSERT INTO EmployeeWiseReimbursentHead VALUES (1, 'E001', 1, 10, 0)");
-        using var browser = await SignedIn();
-        await browser.Click("btnEmpWiseReimbursentHead");
-        await browser.Click("btnSaveEmpWiseReimbursentHead");
-        Assert.Equal("SUCCESS", browser.Text("MessageBox"));
+        await FetchAndSave("btnEmpWiseReimbursentHead", "btnSaveEmpWiseReimbursentHead");
         Assert.Equal(2, Db.Count("EmployeeWiseReimbursentHead", "UpdatedBy = 7"));
         Assert.Equal(1, Db.Count("EmployeeWiseReimbursentHead", "Id = 1 AND Amount = 1500.50"));
     }

@@ -19,10 +19,7 @@ public class PMSTests : PageTests
     public async Task SavingPendingOrdersStoresThemUnderTheEmployeeAndUpdatesRowsWithTheSameId()
     {
         Db.Run("DELETE FROM PendingOrder; INSERT INTO PendingOrder (OrderId, UpdatedBy) VALUES (1001, 0)");
-        using var browser = await SignedIn();
-        await browser.Click("btnPendingOrder");
-        await browser.Click("btnSavePendingOrder");
-        Assert.Equal("SUCCESS", browser.Text("MessageBox"));
+        await FetchAndSave("btnPendingOrder", "btnSavePendingOrder");
         Assert.Equal(2, Db.Count("PendingOrder"));
         Assert.Equal(2, Db.Count("PendingOrder", "UpdatedBy = 7"));
     }
@@ -52,10 +49,7 @@ public class PMSTests : PageTests
     {
         JobOrderCodes("('CPS01'), ('CPS02')");
         Db.Run("DELETE FROM CustomerAddress; INSERT INTO CustomerAddress (AddressId, UpdatedBy) VALUES (501, 0)");
-        using var browser = await SignedIn();
-        await browser.Click("btnCustomerAddress");
-        await browser.Click("btnSaveCustomerAddress");
-        Assert.Equal("SUCCESS", browser.Text("MessageBox"));
+        await FetchAndSave("btnCustomerAddress", "btnSaveCustomerAddress");
         Assert.Equal(3, Db.Count("CustomerAddress"));
         Assert.Equal(3, Db.Count("CustomerAddress", "UpdatedBy = 7"));
     }

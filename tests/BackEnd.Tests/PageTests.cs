@@ -21,6 +21,15 @@ public abstract class PageTests
 
     protected static Task Tick(Browser browser) => browser.Post(("__EVENTTARGET", "tm"));
 
+    /// <summary>Clicks a fetch button, then its save button, and expects SUCCESS.</summary>
+    protected async Task FetchAndSave(string fetch, string save)
+    {
+        using var browser = await SignedIn();
+        await browser.Click(fetch);
+        await browser.Click(save);
+        Assert.Equal("SUCCESS", browser.Text("MessageBox"));
+    }
+
     /// <summary>Sets the countdown to 1 and ticks once, so that the page saves its lists.</summary>
     protected static async Task RunDownTheTimer(Browser browser)
     {
