@@ -31,7 +31,7 @@
                     <asp:Button ID="btnItemMaster" runat="server" Text="Items" OnClick="btnItemMaster_Click" />
                     <span id="htmlItemMasterSave" runat="server"><asp:Button ID="btnSaveItemMaster" runat="server" Text="Save Items" OnClick="btnSaveItemMaster_Click" /></span>
                 </p>
-                <asp:GridView ID="grdMasterView" runat="server" AutoGenerateColumns="true"
+                <asp:GridView ID="grdMasterView" runat="server" AutoGenerateColumns="true" AllowPaging="true"
                     OnRowDataBound="grdMasterView_RowCommand" OnRowCreated="grdMasterView_RowCreated"
                     OnPageIndexChanging="grdMasterView_PageIndexChanging" />
             </ContentTemplate>

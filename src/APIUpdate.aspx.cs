@@ -163,7 +163,11 @@ public partial class API_APIUpdate : System.Web.UI.Page
         try
         {
             if (vsMasterDataSet != null)
+            {
                 grdMasterView.PageIndex = e.NewPageIndex;
+                grdMasterView.DataSource = vsMasterDataSet.Tables[0];
+                grdMasterView.DataBind();
+            }
         }
         catch (Exception ex)
         {
@@ -235,6 +239,7 @@ public partial class API_APIUpdate : System.Web.UI.Page
 
             grdMasterView.DataSource = VendorMasterinfo.Data;
             grdMasterView.DataBind();
+            vsMasterDataSet = GenericConversion.ConvertToDataSet(VendorMasterinfo.Data);
 
             DisableEnable(false);
 
@@ -336,6 +341,7 @@ public partial class API_APIUpdate : System.Web.UI.Page
 
             grdMasterView.DataSource = Branchinfo.Data;
             grdMasterView.DataBind();
+            vsMasterDataSet = GenericConversion.ConvertToDataSet(Branchinfo.Data);
 
             DisableEnable(false);
 
@@ -438,6 +444,7 @@ public partial class API_APIUpdate : System.Web.UI.Page
 
             grdMasterView.DataSource = Itemmaster.Data;
             grdMasterView.DataBind();
+            vsMasterDataSet = GenericConversion.ConvertToDataSet(Itemmaster.Data);
 
             DisableEnable(false);
 
@@ -537,6 +544,7 @@ public partial class API_APIUpdate : System.Web.UI.Page
 
             grdMasterView.DataSource = StateMasterinfo.Data;
             grdMasterView.DataBind();
+            vsMasterDataSet = GenericConversion.ConvertToDataSet(StateMasterinfo.Data);
 
             DisableEnable(false);
 
@@ -639,6 +647,7 @@ public partial class API_APIUpdate : System.Web.UI.Page
 
             grdMasterView.DataSource = CityMasterinfo.Data;
             grdMasterView.DataBind();
+            vsMasterDataSet = GenericConversion.ConvertToDataSet(CityMasterinfo.Data);
 
             DisableEnable(false);
 
@@ -710,7 +719,7 @@ public partial class API_APIUpdate : System.Web.UI.Page
             lblTime.Text = (GenericConversion.ConvertToInt16(lblTime.Text) - 1).ToString();
             if (GenericConversion.ConvertToInt16(lblTime.Text) <= 0)
             {
-                lblTime.Text = "30";
+                lblTime.Text = txtTime.Text;
 
                 btnSaveStateMaster_Click(sender, e);
                 btnSaveCityMaster_Click(sender, e);
@@ -749,7 +758,7 @@ public partial class API_APIUpdate : System.Web.UI.Page
     {
         try
         {
-            lblTime.Text = "30";
+            lblTime.Text = txtTime.Text;
             btnSaveBranchMaster_Click(sender, e);
             uppnlForAll.Update();
         }

@@ -25,7 +25,7 @@
                     <asp:Button ID="btnEmpWiseReimbursentHead" runat="server" Text="Employee-wise Heads" OnClick="btnEmpWiseReimbursentHead_Click" />
                     <span id="htmlSaveEmpWiseReimbursentHead" runat="server"><asp:Button ID="btnSaveEmpWiseReimbursentHead" runat="server" Text="Save Employee-wise Heads" OnClick="btnSaveEmpWiseReimbursentHead_Click" /></span>
                 </p>
-                <asp:GridView ID="grdMasterView" runat="server" AutoGenerateColumns="true"
+                <asp:GridView ID="grdMasterView" runat="server" AutoGenerateColumns="true" AllowPaging="true"
                     OnRowDataBound="grdMasterView_RowCommand" OnRowCreated="grdMasterView_RowCreated"
                     OnPageIndexChanging="grdMasterView_PageIndexChanging" />
             </ContentTemplate>

@@ -131,6 +131,8 @@ public partial class API_EMS_APIUpdate : System.Web.UI.Page
             if (this.vsMasterDataSet != null)
             {
                 this.grdMasterView.PageIndex = e.NewPageIndex;
+                this.grdMasterView.DataSource = this.vsMasterDataSet.Tables[0];
+                this.grdMasterView.DataBind();
             }
             
         }
@@ -183,6 +185,7 @@ public partial class API_EMS_APIUpdate : System.Web.UI.Page
             objData = JsonConvert.DeserializeObject<CF_EMS_ReimbursentHead_API_Data>(JsonCtx);
             this.grdMasterView.DataSource = objData.Data;
             this.grdMasterView.DataBind();
+            this.vsMasterDataSet = GenericConversion.ConvertToDataSet(objData.Data);
             DisableEnable(false);
             objData = new CF_EMS_ReimbursentHead_API_Data();
             objData.Status = true;
@@ -263,6 +266,7 @@ public partial class API_EMS_APIUpdate : System.Web.UI.Page
             // Same flow as the master fetch, using the employee-wise endpoint and save panel.
             this.grdMasterView.DataSource = objData.Data;
             this.grdMasterView.DataBind();
+            this.vsMasterDataSet = GenericConversion.ConvertToDataSet(objData.Data);
             DisableEnable(false);
             objData = new CF_EMS_EmployeeWiseReimbursentHead_API_Data();
             objData.Status = true;
@@ -313,8 +317,8 @@ public partial class API_EMS_APIUpdate : System.Web.UI.Page
     }
 
     /// <summary>
-    /// Each tick counts the label down by one. When it reaches zero it goes back to "30", not to
-    /// the value typed in txtTime, and then both saves run.
+    /// Each tick counts the label down by one. When it reaches zero it goes back to the value in
+    /// txtTime, and then both saves run.
     /// </summary>
     protected void tm_Tick(object sender, EventArgs e)
     {
@@ -323,7 +327,7 @@ public partial class API_EMS_APIUpdate : System.Web.UI.Page
             this.lblTime.Text = (GenericConversion.ConvertToInt16(this.lblTime.Text) - 1).ToString();
             if (GenericConversion.ConvertToInt16(this.lblTime.Text) <= 0)
             {
-                this.lblTime.Text = "30";
+                this.lblTime.Text = this.txtTime.Text;
                 // The reimbursement heads are saved before the employee-wise heads. Each save
                 // handler catches its own errors, so one failing does not stop the other, and the
                 // countdown has already restarted either way.
@@ -365,8 +369,8 @@ public partial class API_EMS_APIUpdate : System.Web.UI.Page
     {
         try
         {
-            // Restarts the countdown at 30 whatever value was typed in txtTime.
-            this.lblTime.Text = "30";
+            // Restarts the countdown at the value in txtTime.
+            this.lblTime.Text = this.txtTime.Text;
             this.uppnlForAll.Update();
         }
         catch (Exception)

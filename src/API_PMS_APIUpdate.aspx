@@ -25,7 +25,7 @@
                     <asp:Button ID="btnCustomerAddress" runat="server" Text="Customer Addresses" OnClick="btnCustomerAddress_Click" />
                     <span id="htmlSaveCustomerAddress" runat="server"><asp:Button ID="btnSaveCustomerAddress" runat="server" Text="Save Customer Addresses" OnClick="btnSaveCustomerAddress_Click" /></span>
                 </p>
-                <asp:GridView ID="grdMasterView" runat="server" AutoGenerateColumns="true"
+                <asp:GridView ID="grdMasterView" runat="server" AutoGenerateColumns="true" AllowPaging="true"
                     OnRowDataBound="grdMasterView_RowCommand" OnRowCreated="grdMasterView_RowCreated"
                     OnPageIndexChanging="grdMasterView_PageIndexChanging" />
             </ContentTemplate>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Web;
 using System.Web.Security;
 using System.Web.UI;
@@ -138,8 +139,7 @@ public partial class API_PMS_APIUpdate : System.Web.UI.Page
     }
 
     /// <summary>
-    /// Changes the page only when vsMasterDataSet is set. Nothing in this page assigns it, and the
-    /// grid is not rebound here.
+    /// Changes the page only when vsMasterDataSet is set, and binds the grid to it again.
     /// </summary>
     protected void grdMasterView_PageIndexChanging(object sender, GridViewPageEventArgs e)
     {
@@ -148,6 +148,8 @@ public partial class API_PMS_APIUpdate : System.Web.UI.Page
             if (vsMasterDataSet != null)
             {
                 grdMasterView.PageIndex = e.NewPageIndex;
+                grdMasterView.DataSource = vsMasterDataSet.Tables[0];
+                grdMasterView.DataBind();
             }
         }
         catch (Exception ex)
@@ -208,6 +210,7 @@ public partial class API_PMS_APIUpdate : System.Web.UI.Page
             // A null deserialization result throws here and is reported through MessageBox.
             grdMasterView.DataSource = objCustomer.Data;
             grdMasterView.DataBind();
+            vsMasterDataSet = GenericConversion.ConvertToDataSet(objCustomer.Data);
 
             DisableEnable(false);
 
@@ -268,9 +271,9 @@ public partial class API_PMS_APIUpdate : System.Web.UI.Page
     }
 
     /// <summary>
-    /// Makes one request per CPSCode row and rebinds the grid each time, so only the last code's
-    /// addresses stay visible. No rows means no request and an unchanged grid, yet the save section
-    /// is still shown.
+    /// Makes one request per CPSCode row and rebinds the grid each time with the addresses of every
+    /// code so far. No rows means no request and an unchanged grid, yet the save section is still
+    /// shown.
     /// </summary>
     protected void btnCustomerAddress_Click(object sender, EventArgs e)
     {
@@ -279,6 +282,7 @@ public partial class API_PMS_APIUpdate : System.Web.UI.Page
 
 
             CF_PMS_CustomerAddress_API_Data objCustomer = null;
+            List<CustomerAddress> addresses = new List<CustomerAddress>();
             DataSet dsPMSMasterCodes =  InformationManager.GetPMSJobOrderMasterCPSCode();
 
             if (dsPMSMasterCodes != null && dsPMSMasterCodes.Tables.Count > 0 && dsPMSMasterCodes.Tables[0].Rows.Count > 0)
@@ -302,8 +306,13 @@ public partial class API_PMS_APIUpdate : System.Web.UI.Page
 
                     // A null deserialization result throws here and aborts the loop for the
                     // remaining codes, because this handler has no null check.
-                    grdMasterView.DataSource = objCustomer.Data;
+                    if (objCustomer.Data != null)
+                    {
+                        addresses.AddRange(objCustomer.Data);
+                    }
+                    grdMasterView.DataSource = addresses;
                     grdMasterView.DataBind();
+                    vsMasterDataSet = GenericConversion.ConvertToDataSet(addresses);
 
                     DisableEnable(false);
 
@@ -381,7 +390,7 @@ public partial class API_PMS_APIUpdate : System.Web.UI.Page
 
     /// <summary>
     /// Runs on every timer postback and counts lblTime down by one per tick. When it reaches zero
-    /// or below, it resets to 30 and saves pending orders, then customer addresses. Any exception
+    /// or below, it resets to txtTime and saves pending orders, then customer addresses. Any exception
     /// here is swallowed, so a failed automatic save leaves no error message on screen.
     /// </summary>
     protected void tm_Tick(object sender, EventArgs e)
@@ -397,9 +406,9 @@ public partial class API_PMS_APIUpdate : System.Web.UI.Page
 
             if (GenericConversion.ConvertToInt16(lblTime.Text) <= 0)
             {
-                // Resets to a fixed 30, not to txtTime, so an interval typed by the user lasts
-                // only until the first automatic save.
-                lblTime.Text = "30";
+                // Resets to the interval in txtTime, so an interval typed by the user lasts
+                // through every automatic save.
+                lblTime.Text = txtTime.Text;
                 // Calls the save handlers directly. Each handler fetches the service data again
                 // rather than using what the grid shows, so an automatic save stores the service's
                 // current lists.
@@ -442,14 +451,14 @@ public partial class API_PMS_APIUpdate : System.Web.UI.Page
         }
     }
     /// <summary>
-    /// Resets to a fixed 30, not to txtTime.
+    /// Resets to the interval in txtTime.
     /// </summary>
     protected void btnRefresh_Click(object sender, EventArgs e)
     {
         try
         {
 
-            lblTime.Text = "30";
+            lblTime.Text = txtTime.Text;
             uppnlForAll.Update();
         }
         catch (System.Exception ex)

@@ -1,3 +1,8 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Reflection;
+
 public static class GenericConversion
 {
     /// <summary>
@@ -16,5 +21,25 @@ public static class GenericConversion
     {
         int result;
         return int.TryParse(value, out result) ? result : 0;
+    }
+
+    /// <summary>
+    /// The items as table 0 of a DataSet, a column for each property in order, so that view state
+    /// can keep a fetched list for the grid's other pages. No items give an empty table.
+    /// </summary>
+    public static DataSet ConvertToDataSet<T>(IEnumerable<T> items)
+    {
+        DataSet dataSet = new DataSet();
+        DataTable table = dataSet.Tables.Add();
+        PropertyInfo[] properties = typeof(T).GetProperties();
+        foreach (PropertyInfo property in properties)
+        {
+            table.Columns.Add(property.Name, property.PropertyType);
+        }
+        foreach (T item in items ?? new T[0])
+        {
+            table.Rows.Add(Array.ConvertAll(properties, property => property.GetValue(item)));
+        }
+        return dataSet;
     }
 }

@@ -25,11 +25,11 @@ public class PMSTests : PageTests
     }
 
     [Fact]
-    public Task AddressFetchShowsTheLastJobOrderCodesAddresses()
+    public Task AddressFetchShowsEveryJobOrderCodesAddresses()
     {
         JobOrderCodes("('CPS02'), ('CPS01'), ('CPS02')");
         return AssertFetchShows("btnCustomerAddress", "htmlSaveCustomerAddress", "CPSCode,Address,CityName",
-            "CPS02,7 Mill Compound,Ahmedabad");
+            "CPS01,12 Ring Road,Surat|CPS01,4 Station Road,Surat|CPS02,7 Mill Compound,Ahmedabad");
     }
 
     [Fact]

@@ -1,8 +1,11 @@
+using System.Text.Json.Nodes;
+
 namespace BackEnd.Tests;
 
 /// <summary>
 /// The jobs that every page's code file does alike, each run against that page: sign-in check,
-/// header and countdown, the timer, Stop Timer, Refresh, the time box, Cancel and a service error.
+/// header and countdown, the timer, Stop Timer, Refresh, the time box, Cancel, the grid's pages and
+/// a service error.
 /// </summary>
 public abstract class PageTests
 {
@@ -30,12 +33,15 @@ public abstract class PageTests
         Assert.Equal("SUCCESS", browser.Text("MessageBox"));
     }
 
-    /// <summary>Sets the countdown to 1 and ticks once, so that the page saves its lists.</summary>
+    /// <summary>
+    /// Sets the countdown to 1 and ticks once, so that the page saves its lists and the countdown
+    /// starts again at 1.
+    /// </summary>
     protected static async Task RunDownTheTimer(Browser browser)
     {
         await browser.Post(("txtTime", "1"));
         await Tick(browser);
-        Assert.Equal("30", browser.Text("lblTime"));
+        Assert.Equal("1", browser.Text("lblTime"));
     }
 
     /// <summary>
@@ -113,6 +119,25 @@ public abstract class PageTests
         await browser.Click("btnCancel");
         Assert.Empty(browser.Rows("grdMasterView"));
         Assert.DoesNotContain(SaveContainers, browser.Shows);
+    }
+
+    [Fact]
+    public async Task GridPageLinkShowsThatPageOfTheFetchedList()
+    {
+        using var data = new StubData(lists =>
+        {
+            var record = lists[Fetch.List]![0]!.AsObject();
+            lists[Fetch.List] = new JsonArray(Enumerable.Range(1, 11).Select(row =>
+            {
+                var copy = record.DeepClone().AsObject();
+                copy[record.First().Key] = $"Row {row}";
+                return (JsonNode)copy;
+            }).ToArray());
+        });
+        using var browser = await SignedIn();
+        await browser.Click(Fetch.Button);
+        await browser.Post(("__EVENTTARGET", "grdMasterView"), ("__EVENTARGUMENT", "Page$2"));
+        Assert.Equal("Row 11", browser.Rows("grdMasterView")[1][0]);
     }
 
     [Fact]
