@@ -32,7 +32,7 @@
                     <span id="htmlItemMasterSave" runat="server"><asp:Button ID="btnSaveItemMaster" runat="server" Text="Save Items" OnClick="btnSaveItemMaster_Click" /></span>
                 </p>
                 <asp:GridView ID="grdMasterView" runat="server" AutoGenerateColumns="true" AllowPaging="true"
-                    OnRowDataBound="grdMasterView_RowCommand" OnRowCreated="grdMasterView_RowCreated"
+                    OnRowDataBound="grdMasterView_RowDataBound" OnRowCreated="grdMasterView_RowCreated"
                     OnPageIndexChanging="grdMasterView_PageIndexChanging" />
             </ContentTemplate>
         </asp:UpdatePanel>

@@ -175,11 +175,11 @@ public partial class API_APIUpdate : System.Web.UI.Page
         }
     }
     /// <summary>
-    /// grid row command event
+    /// grid row data bound event
     /// </summary>
     /// <param name="sender"></param>
     /// <param name="e"></param>
-    protected void grdMasterView_RowCommand(object sender, GridViewRowEventArgs e)
+    protected void grdMasterView_RowDataBound(object sender, GridViewRowEventArgs e)
     {
         try
         {

@@ -142,7 +142,7 @@ public partial class API_EMS_APIUpdate : System.Web.UI.Page
         }
     }
 
-    protected void grdMasterView_RowCommand(object sender, System.Web.UI.WebControls.GridViewRowEventArgs e)
+    protected void grdMasterView_RowDataBound(object sender, System.Web.UI.WebControls.GridViewRowEventArgs e)
     {
         try
         {

@@ -26,7 +26,7 @@
                     <span id="htmlSaveCustomerAddress" runat="server"><asp:Button ID="btnSaveCustomerAddress" runat="server" Text="Save Customer Addresses" OnClick="btnSaveCustomerAddress_Click" /></span>
                 </p>
                 <asp:GridView ID="grdMasterView" runat="server" AutoGenerateColumns="true" AllowPaging="true"
-                    OnRowDataBound="grdMasterView_RowCommand" OnRowCreated="grdMasterView_RowCreated"
+                    OnRowDataBound="grdMasterView_RowDataBound" OnRowCreated="grdMasterView_RowCreated"
                     OnPageIndexChanging="grdMasterView_PageIndexChanging" />
             </ContentTemplate>
         </asp:UpdatePanel>

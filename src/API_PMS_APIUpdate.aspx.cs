@@ -158,7 +158,7 @@ public partial class API_PMS_APIUpdate : System.Web.UI.Page
         }
     }
 
-    protected void grdMasterView_RowCommand(object sender, GridViewRowEventArgs e)
+    protected void grdMasterView_RowDataBound(object sender, GridViewRowEventArgs e)
     {
         try
         {
