@@ -220,7 +220,7 @@ public partial class API_APIUpdate : System.Web.UI.Page
             var url = "http://test.api.example/service/api/rest/CCP/MasterInfo/VendorInfoList?tocken=YOUR_API_TOKEN&VendorName=0&CityName=0";
 
             // Create a request for the URL. 		
-            WebRequest request = (HttpWebRequest)WebRequest.Create(url);
+            WebRequest request = WebRequest.Create(url);
             request.Method = "GET";
             request.ContentType = "application/json";
             // Get the response.
@@ -270,7 +270,7 @@ public partial class API_APIUpdate : System.Web.UI.Page
             var url = "http://test.api.example/service/api/rest/CCP/MasterInfo/VendorInfoList?tocken=YOUR_API_TOKEN&VendorName=0&CityName=0";
 
             // Create a request for the URL. 		
-            WebRequest request = (HttpWebRequest)WebRequest.Create(url);
+            WebRequest request = WebRequest.Create(url);
             request.Method = "GET";
             request.ContentType = "application/json";
             // Get the response.
@@ -322,7 +322,7 @@ public partial class API_APIUpdate : System.Web.UI.Page
             var url = "http://test.api.example/service/api/rest/CCP/MasterInfo/BranchInfoList?tocken=YOUR_API_TOKEN";
 
             // Create a request for the URL. 		
-            WebRequest request = (HttpWebRequest)WebRequest.Create(url);
+            WebRequest request = WebRequest.Create(url);
             request.Method = "GET";
             request.ContentType = "application/json";
             // Get the response.
@@ -372,7 +372,7 @@ public partial class API_APIUpdate : System.Web.UI.Page
             var url = "http://test.api.example/service/api/rest/CCP/MasterInfo/BranchInfoList?tocken=YOUR_API_TOKEN";
 
             // Create a request for the URL. 		
-            WebRequest request = (HttpWebRequest)WebRequest.Create(url);
+            WebRequest request = WebRequest.Create(url);
             request.Method = "GET";
             request.ContentType = "application/json";
             // Get the response.
@@ -425,7 +425,7 @@ public partial class API_APIUpdate : System.Web.UI.Page
             var url = "http://test.api.example/service/api/rest/CCP/MasterInfo/ItemInfoList?tocken=YOUR_API_TOKEN&ItemName=0";
 
             // Create a request for the URL. 		
-            WebRequest request = (HttpWebRequest)WebRequest.Create(url);
+            WebRequest request = WebRequest.Create(url);
             request.Method = "GET";
             request.ContentType = "application/json";
             // Get the response.
@@ -475,7 +475,7 @@ public partial class API_APIUpdate : System.Web.UI.Page
             var url = "http://test.api.example/service/api/rest/CCP/MasterInfo/ItemInfoList?tocken=YOUR_API_TOKEN&ItemName=0";
 
             // Create a request for the URL. 		
-            WebRequest request = (HttpWebRequest)WebRequest.Create(url);
+            WebRequest request = WebRequest.Create(url);
             request.Method = "GET";
             request.ContentType = "application/json";
             // Get the response.
@@ -525,7 +525,7 @@ public partial class API_APIUpdate : System.Web.UI.Page
             var url = "http://test.api.example/service/api/rest/CCP/MasterInfo/StateMasterList?tocken=YOUR_API_TOKEN";
 
             // Create a request for the URL. 		
-            WebRequest request = (HttpWebRequest)WebRequest.Create(url);
+            WebRequest request = WebRequest.Create(url);
             request.Method = "GET";
             request.ContentType = "application/json";
             // Get the response.
@@ -574,7 +574,7 @@ public partial class API_APIUpdate : System.Web.UI.Page
             var url = "http://test.api.example/service/api/rest/CCP/MasterInfo/StateMasterList?tocken=YOUR_API_TOKEN";
 
             // Create a request for the URL. 		
-            WebRequest request = (HttpWebRequest)WebRequest.Create(url);
+            WebRequest request = WebRequest.Create(url);
             request.Method = "GET";
             request.ContentType = "application/json";
             // Get the response.
@@ -628,7 +628,7 @@ public partial class API_APIUpdate : System.Web.UI.Page
             var url = "http://test.api.example/service/api/rest/CCP/MasterInfo/CityMasterList?tocken=YOUR_API_TOKEN" + "&StateId=" + "32";
 
             // Create a request for the URL. 		
-            WebRequest request = (HttpWebRequest)WebRequest.Create(url);
+            WebRequest request = WebRequest.Create(url);
             request.Method = "GET";
             request.ContentType = "application/json";
             // Get the response.
@@ -677,7 +677,7 @@ public partial class API_APIUpdate : System.Web.UI.Page
             var url = "http://test.api.example/service/api/rest/CCP/MasterInfo/CityMasterList?tocken=YOUR_API_TOKEN" + "&StateId=" + "32"; 
 
             // Create a request for the URL. 		
-            WebRequest request = (HttpWebRequest)WebRequest.Create(url);
+            WebRequest request = WebRequest.Create(url);
             request.Method = "GET";
             request.ContentType = "application/json";
             // Get the response.
