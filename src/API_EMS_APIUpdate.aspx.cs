@@ -64,10 +64,10 @@ public partial class API_EMS_APIUpdate : System.Web.UI.Page
                 //--- Get The Module Name
                 this.txtTime.Text = "30";
                 this.lblTime.Text = "30" ;
-                string menuMessage = Helper.GetMenuName("FMS MANAGEMENT");
-                if (string.IsNullOrEmpty(menuMessage) == false)
+                string menuName = Helper.GetMenuName("FMS MANAGEMENT");
+                if (string.IsNullOrEmpty(menuName) == false)
                 {
-                    this.lblheader.Text = menuMessage;
+                    this.lblheader.Text = menuName;
                 }
 
                 // Save panels stay hidden until a list has been fetched.
@@ -174,8 +174,8 @@ public partial class API_EMS_APIUpdate : System.Web.UI.Page
             HttpWebRequest wr = (HttpWebRequest)WebRequest.Create(url);
             wr.Method = "GET";
             wr.ContentType = "application/json";
-            WebResponse wRepone = wr.GetResponse();
-            Stream stream = wRepone.GetResponseStream();
+            WebResponse wResponse = wr.GetResponse();
+            Stream stream = wResponse.GetResponseStream();
             StreamReader strmReader = new StreamReader(stream);
             string JsonCtx = strmReader.ReadToEnd();
             stream.Dispose();
@@ -214,8 +214,8 @@ public partial class API_EMS_APIUpdate : System.Web.UI.Page
             HttpWebRequest wr = (HttpWebRequest)WebRequest.Create(url);
             wr.Method = "GET";
             wr.ContentType = "application/json";
-            WebResponse wRepone = wr.GetResponse();
-            Stream stream = wRepone.GetResponseStream();
+            WebResponse wResponse = wr.GetResponse();
+            Stream stream = wResponse.GetResponseStream();
             StreamReader strmReader = new StreamReader(stream);
             string JsonCtx = strmReader.ReadToEnd();
             stream.Dispose();
@@ -231,9 +231,9 @@ public partial class API_EMS_APIUpdate : System.Web.UI.Page
                     // heads saved so far active and the rest inactive.
                     TransactionManager.ReimbursentHeadDeactive();
 
-                    foreach (ReimbursentHead objCModel in objData.Data)
+                    foreach (ReimbursentHead objHead in objData.Data)
                     {
-                        TransactionManager.SaveReimbursentMaster(objCModel, SessionManager.EmployeeID);
+                        TransactionManager.SaveReimbursentMaster(objHead, SessionManager.EmployeeID);
                     }
                 }
             }
@@ -256,8 +256,8 @@ public partial class API_EMS_APIUpdate : System.Web.UI.Page
             HttpWebRequest wr = (HttpWebRequest)WebRequest.Create(url);
             wr.Method = "GET";
             wr.ContentType = "application/json";
-            WebResponse wRepone = wr.GetResponse();
-            Stream stream = wRepone.GetResponseStream();
+            WebResponse wResponse = wr.GetResponse();
+            Stream stream = wResponse.GetResponseStream();
             StreamReader strmReader = new StreamReader(stream);
             string JsonCtx = strmReader.ReadToEnd();
             stream.Dispose();
@@ -289,8 +289,8 @@ public partial class API_EMS_APIUpdate : System.Web.UI.Page
             HttpWebRequest wr = (HttpWebRequest)WebRequest.Create(url);
             wr.Method = "GET";
             wr.ContentType = "application/json";
-            WebResponse wRepone = wr.GetResponse();
-            Stream stream = wRepone.GetResponseStream();
+            WebResponse wResponse = wr.GetResponse();
+            Stream stream = wResponse.GetResponseStream();
             StreamReader strmReader = new StreamReader(stream);
             string JsonCtx = strmReader.ReadToEnd();
             stream.Dispose();
@@ -302,9 +302,9 @@ public partial class API_EMS_APIUpdate : System.Web.UI.Page
                 {
                     // Unlike the master save, nothing is deactivated first. Each row is passed to
                     // the save call as it arrives, along with the current employee as the user.
-                    foreach (EmployeeWiseReimbursentHead objCModel in objData.Data)
+                    foreach (EmployeeWiseReimbursentHead objHead in objData.Data)
                     {
-                        TransactionManager.SaveEmployeeWiseReimbursentHead(objCModel, SessionManager.EmployeeID);
+                        TransactionManager.SaveEmployeeWiseReimbursentHead(objHead, SessionManager.EmployeeID);
                     }
                 }
             }

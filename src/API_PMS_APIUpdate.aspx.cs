@@ -191,7 +191,7 @@ public partial class API_PMS_APIUpdate : System.Web.UI.Page
         {
 
 
-            CF_PMS_PendingOrder_API_Data objCustomer = null;
+            CF_PMS_PendingOrder_API_Data objPendingOrder = null;
             string URL = "http://test.api.pms-gateway.example/pms/api/rest/ProjectManagement/Get_System_Pending_Order?tocken=YOUR_API_TOKEN";
 
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(URL);
@@ -205,17 +205,17 @@ public partial class API_PMS_APIUpdate : System.Web.UI.Page
             string apiStatusJSON = objStreamReader.ReadToEnd();
             objstream.Dispose();
             objStreamReader.Dispose();
-            objCustomer = JsonConvert.DeserializeObject<CF_PMS_PendingOrder_API_Data>(apiStatusJSON);
+            objPendingOrder = JsonConvert.DeserializeObject<CF_PMS_PendingOrder_API_Data>(apiStatusJSON);
 
             // A null deserialization result throws here and is reported through MessageBox.
-            grdMasterView.DataSource = objCustomer.Data;
+            grdMasterView.DataSource = objPendingOrder.Data;
             grdMasterView.DataBind();
-            vsMasterDataSet = GenericConversion.ConvertToDataSet(objCustomer.Data);
+            vsMasterDataSet = GenericConversion.ConvertToDataSet(objPendingOrder.Data);
 
             DisableEnable(false);
 
-            objCustomer = new CF_PMS_PendingOrder_API_Data();
-            objCustomer.Status = true;
+            objPendingOrder = new CF_PMS_PendingOrder_API_Data();
+            objPendingOrder.Status = true;
             VisibleEnable(false);
             htmlSavePendingOrder.Visible = true;
         }
@@ -237,7 +237,7 @@ public partial class API_PMS_APIUpdate : System.Web.UI.Page
         {
 
 
-            CF_PMS_PendingOrder_API_Data objCustomer = null;
+            CF_PMS_PendingOrder_API_Data objPendingOrder = null;
             string URL = "http://test.api.pms-gateway.example/pms/api/rest/ProjectManagement/Get_System_Pending_Order?tocken=YOUR_API_TOKEN";
 
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(URL);
@@ -251,12 +251,12 @@ public partial class API_PMS_APIUpdate : System.Web.UI.Page
             string apiStatusJSON = objStreamReader.ReadToEnd();
             objstream.Dispose();
             objStreamReader.Dispose();
-            objCustomer = JsonConvert.DeserializeObject<CF_PMS_PendingOrder_API_Data>(apiStatusJSON);
+            objPendingOrder = JsonConvert.DeserializeObject<CF_PMS_PendingOrder_API_Data>(apiStatusJSON);
 
             // A null response or missing Data saves nothing but still reports SUCCESS.
-            if (objCustomer != null && objCustomer.Data != null)
+            if (objPendingOrder != null && objPendingOrder.Data != null)
             {
-                foreach (PendingOrder pendingOrder in objCustomer.Data)
+                foreach (PendingOrder pendingOrder in objPendingOrder.Data)
                 {
                     TransactionManager.SavePendingOrder(pendingOrder, SessionManager.EmployeeID);
                 }
@@ -370,9 +370,9 @@ public partial class API_PMS_APIUpdate : System.Web.UI.Page
                     // moves on to the next.
                     if (objCustomer != null && objCustomer.Data != null)
                     {
-                        foreach (CustomerAddress pendingOrder in objCustomer.Data)
+                        foreach (CustomerAddress customerAddress in objCustomer.Data)
                         {
-                            TransactionManager.SaveCustomerAddress(pendingOrder, SessionManager.EmployeeID);
+                            TransactionManager.SaveCustomerAddress(customerAddress, SessionManager.EmployeeID);
                         }
                     }
                 }
